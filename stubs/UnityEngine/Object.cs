@@ -1,0 +1,409 @@
+// Stand-in for Unity's engine (UnityEngine): Object and GameObject (life, null checks, cloning, hierarchy look-ups). Not Unity's code; written from the game's calls.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Field)]
+public sealed class SerializeField : Attribute
+{
+}
+
+[AttributeUsage(AttributeTargets.Field)]
+public sealed class HideInInspector : Attribute
+{
+}
+
+public class Object
+{
+    internal bool destroyed;
+    internal bool pendingDestroy;
+
+    public virtual string name { get; set; } = "";
+
+    // A destroyed object equals null, as in Unity; a live one only itself.
+    public static bool operator ==(Object a, Object b)
+    {
+        bool aNull = ReferenceEquals(a, null);
+        bool bNull = ReferenceEquals(b, null);
+        if (aNull || bNull)
+        {
+            return aNull ? (bNull || b.destroyed) : a.destroyed;
+        }
+        return ReferenceEquals(a, b);
+    }
+
+    public static bool operator !=(Object a, Object b) => !(a == b);
+
+    public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
+
+    public override bool Equals(object other) => ReferenceEquals(this, other);
+
+    public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+
+    public override string ToString() => name + " (" + GetType().FullName + ")";
+
+    public static void Destroy(Object obj, float t = 0f) => Host.Destroy(obj, t);
+
+    public static void DontDestroyOnLoad(Object target)
+    {
+        GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+        if (go)
+        {
+            go.transform.root.gameObject.dontDestroy = true;
+        }
+    }
+
+    public static T FindObjectOfType<T>() where T : Object
+    {
+        foreach (GameObject go in Host.objects)
+        {
+            if (go.activeInHierarchy)
+            {
+                foreach (Component c in go.components)
+                {
+                    if (c is T found)
+                    {
+                        return found;
+                    }
+                }
+            }
+        }
+        return null;
+    }
+
+    public static Object Instantiate(Object original)
+    {
+        GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+        if (ReferenceEquals(source, null))
+        {
+            Object copy = (Object)original.MemberwiseClone();
+            copy.name = original.name + "(Clone)";
+            return copy;
+        }
+        Dictionary<Object, Object> map = new();
+        List<GameObject> made = new();
+        GameObject root = CloneTree(source, null, map, made);
+        root.name = source.name + "(Clone)";
+        root.transform.position = source.transform.position;
+        root.transform.rotation = source.transform.rotation;
+        root.transform.localScale = source.transform.lossyScale;
+        foreach (KeyValuePair<Object, Object> pair in map)
+        {
+            if (pair.Key is Component from && !(from is Transform))
+            {
+                CopyFields(from, (Component)pair.Value, map);
+            }
+        }
+        if (Host.building == null)
+        {
+            Host.AwakeAll(made);
+        }
+        return map[original];
+    }
+
+    public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
+
+    private static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map, List<GameObject> made)
+    {
+        GameObject go = new GameObject(source.name);
+        go.quiet = true;
+        made.Add(go);
+        go.tag = source.tag;
+        go.layer = source.layer;
+        go.activeSelf = source.activeSelf;
+        Transform from = source.transform;
+        if (from is RectTransform rect)
+        {
+            RectTransform to = (RectTransform)go.AddComponent(typeof(RectTransform));
+            to.anchoredPosition = rect.anchoredPosition;
+            to.sizeDelta = rect.sizeDelta;
+        }
+        map[source] = go;
+        map[from] = go.transform;
+        go.transform.SetParent(parent, false);
+        go.transform.localPosition = from.localPosition;
+        go.transform.localRotation = from.localRotation;
+        go.transform.localScale = from.localScale;
+        foreach (Component c in source.components.ToArray())
+        {
+            if (!(c is Transform))
+            {
+                map[c] = go.AddComponent(c.GetType());
+            }
+        }
+        foreach (Transform child in from.children.ToArray())
+        {
+            CloneTree(child.gameObject, go.transform, map, made);
+        }
+        return go;
+    }
+
+    // Scripts: public and [SerializeField] fields; engine components: their whole state (not their events).
+    private static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+    {
+        if (from is Behaviour b)
+        {
+            ((Behaviour)to).isEnabled = b.isEnabled;
+        }
+        BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+        {
+            bool engine = t.Assembly == typeof(Object).Assembly;
+            foreach (FieldInfo f in t.GetFields(flags))
+            {
+                bool copied = engine
+                    ? !typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)
+                    : (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField));
+                if (copied)
+                {
+                    f.SetValue(to, Remap(f.GetValue(from), map));
+                }
+            }
+        }
+    }
+
+    private static object Remap(object value, Dictionary<Object, Object> map)
+    {
+        if (value is Object o && map.TryGetValue(o, out Object clone))
+        {
+            return clone;
+        }
+        if (value is Array array)
+        {
+            Array copy = (Array)array.Clone();
+            for (int i = 0; i < copy.Length; i++)
+            {
+                if (copy.GetValue(i) is Object element && map.TryGetValue(element, out Object mapped))
+                {
+                    copy.SetValue(mapped, i);
+                }
+            }
+            return copy;
+        }
+        return value;
+    }
+}
+
+public sealed class GameObject : Object
+{
+    internal readonly List<Component> components = new();
+    internal bool quiet;
+    internal bool dontDestroy;
+    private Transform trans;
+
+    public GameObject() : this("New Game Object")
+    {
+    }
+
+    public GameObject(string name) : this(name, null)
+    {
+    }
+
+    public GameObject(string name, params Type[] components)
+    {
+        this.name = name;
+        Host.objects.Add(this);
+        if (Host.building != null)
+        {
+            quiet = true;
+            Host.building.Add(this);
+        }
+        trans = new Transform();
+        trans.go = this;
+        trans.awoken = true;
+        this.components.Add(trans);
+        if (components != null)
+        {
+            foreach (Type type in components)
+            {
+                AddComponent(type);
+            }
+        }
+    }
+
+    public string tag { get; set; } = "Untagged";
+    public int layer { get; set; }
+    public bool activeSelf { get; internal set; } = true;
+    public Transform transform => trans;
+    public GameObject gameObject => this;
+
+    public bool activeInHierarchy
+    {
+        get { return activeSelf && (trans.parentT == null || trans.parentT.gameObject.activeInHierarchy); }
+    }
+
+    public void SetActive(bool value)
+    {
+        if (activeSelf == value)
+        {
+            return;
+        }
+        bool was = activeInHierarchy;
+        activeSelf = value;
+        Host.HierarchyChanged(this, was);
+    }
+
+    public T AddComponent<T>() where T : Component
+    {
+        return (T)AddComponent(typeof(T));
+    }
+
+    public Component AddComponent(Type componentType)
+    {
+        if (typeof(Transform).IsAssignableFrom(componentType))
+        {
+            if (componentType == typeof(RectTransform) && !(trans is RectTransform))
+            {
+                RectTransform rect = new RectTransform();
+                rect.go = this;
+                rect.awoken = true;
+                trans.MoveTo(rect);
+                components[0] = rect;
+                trans = rect;
+            }
+            return trans;
+        }
+        Component c = (Component)Activator.CreateInstance(componentType, true);
+        c.go = this;
+        components.Add(c);
+        if (c is MonoBehaviour mb)
+        {
+            Host.behaviours.Add(mb);
+        }
+        if (Host.building != null && !quiet)
+        {
+            quiet = true;
+            Host.building.Add(this);
+        }
+        if (!quiet && activeInHierarchy)
+        {
+            Host.Awaken(c);
+        }
+        else if (!(c is MonoBehaviour))
+        {
+            c.awoken = true;
+        }
+        return c;
+    }
+
+    public T GetComponent<T>()
+    {
+        foreach (Component c in components)
+        {
+            if (c is T found)
+            {
+                return found;
+            }
+        }
+        return default(T);
+    }
+
+    public Component GetComponent(Type type)
+    {
+        foreach (Component c in components)
+        {
+            if (type.IsInstanceOfType(c))
+            {
+                return c;
+            }
+        }
+        return null;
+    }
+
+    public T[] GetComponents<T>()
+    {
+        List<T> found = new();
+        foreach (Component c in components)
+        {
+            if (c is T t)
+            {
+                found.Add(t);
+            }
+        }
+        return found.ToArray();
+    }
+
+    public T GetComponentInParent<T>()
+    {
+        for (Transform t = trans; t != null; t = t.parentT)
+        {
+            if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T found)
+            {
+                return found;
+            }
+        }
+        return default(T);
+    }
+
+    public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+    {
+        List<T> found = new();
+        Collect(this, includeInactive, found);
+        return found.ToArray();
+    }
+
+    private static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
+    {
+        if (!includeInactive && !go.activeInHierarchy)
+        {
+            return;
+        }
+        found.AddRange(go.GetComponents<T>());
+        foreach (Transform child in go.trans.children)
+        {
+            Collect(child.gameObject, includeInactive, found);
+        }
+    }
+
+    // A plain name is looked up among all active objects; "a/b" is a path from a root object.
+    public static GameObject Find(string name)
+    {
+        if (name.Contains('/'))
+        {
+            string path = name.TrimStart('/');
+            int cut = path.IndexOf('/');
+            string first = cut < 0 ? path : path.Substring(0, cut);
+            foreach (GameObject go in Host.objects)
+            {
+                if (go.trans.parentT == null && go.name == first)
+                {
+                    Transform t = cut < 0 ? go.trans : go.trans.Find(path.Substring(cut + 1));
+                    if (t != null && t.gameObject.activeInHierarchy)
+                    {
+                        return t.gameObject;
+                    }
+                }
+            }
+            return null;
+        }
+        foreach (GameObject go in Host.objects)
+        {
+            if (go.name == name && go.activeInHierarchy)
+            {
+                return go;
+            }
+        }
+        return null;
+    }
+
+    public static GameObject FindGameObjectWithTag(string tag)
+    {
+        GameObject[] all = FindGameObjectsWithTag(tag);
+        return all.Length > 0 ? all[0] : null;
+    }
+
+    public static GameObject[] FindGameObjectsWithTag(string tag)
+    {
+        List<GameObject> found = new();
+        foreach (GameObject go in Host.objects)
+        {
+            if (go.tag == tag && go.activeInHierarchy)
+            {
+                found.Add(go);
+            }
+        }
+        return found.ToArray();
+    }
+}
