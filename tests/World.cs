@@ -55,6 +55,14 @@ public abstract class World : IDisposable
         Run("click btPlay");
     }
 
+    /// <summary>
+    /// All that the world has printed.
+    /// </summary>
+    protected string Log
+    {
+        get { return _out.ToString(); }
+    }
+
     protected string SavePath
     {
         get { return Path.Combine(SaveDir, "save.json"); }
