@@ -41,7 +41,6 @@ public class ParticleSystem : Component
     private float emitted;
 
     public float time { get; private set; }
-    public int particleCount => (int)emitted;
     public bool isPlaying => playing && emissionEnabled;
     public EmissionModule emission => new EmissionModule(this);
     public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule(this);
@@ -153,7 +152,6 @@ public class AudioClip : Object
 public class AudioSource : Behaviour
 {
     public AudioClip clip { get; set; }
-    public float volume { get; set; } = 1f;
     public bool mute { get; set; }
     public bool loop { get; set; }
     public bool isPlaying { get; private set; }

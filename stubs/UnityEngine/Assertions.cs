@@ -1,13 +1,6 @@
-// Stand-in for Unity's engine (UnityEngine.Assertions): the namespace the game imports, with one check. Not Unity's code; written from the game's calls.
+// Stand-in for Unity's engine (UnityEngine.Assertions): the namespace the game imports, which the game names and does not call. Not Unity's code; written from the game's calls.
 namespace UnityEngine.Assertions;
 
 public static class Assert
 {
-    public static void IsTrue(bool condition, string message = null)
-    {
-        if (!condition)
-        {
-            Debug.LogError("Assertion failed: " + (message ?? "value was false"));
-        }
-    }
 }

@@ -144,21 +144,4 @@ public static class JsonUtility
 
     public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, Compact);
 
-    public static void FromJsonOverwrite(string json, object objectToOverwrite)
-    {
-        JsonTypeInfo info = Compact.GetTypeInfo(objectToOverwrite.GetType());
-        using (JsonDocument doc = JsonDocument.Parse(json))
-        {
-            foreach (JsonProperty item in doc.RootElement.EnumerateObject())
-            {
-                foreach (JsonPropertyInfo p in info.Properties)
-                {
-                    if (p.Name == item.Name && p.Set != null)
-                    {
-                        p.Set(objectToOverwrite, item.Value.Deserialize(p.PropertyType, Compact));
-                    }
-                }
-            }
-        }
-    }
 }

@@ -82,7 +82,6 @@ public class MonoBehaviour : Behaviour
 
     public void StopCoroutine(string methodName) => Host.StopCoroutines(this, c => c.methodName == methodName);
 
-    public void StopAllCoroutines() => Host.StopCoroutines(this, c => true);
 }
 
 public class YieldInstruction

@@ -18,7 +18,6 @@ public class UnityEvent : UnityEventBase
 
     public void AddListener(UnityAction call) => calls.Add(call);
 
-    public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c == call);
 
     public void RemoveAllListeners() => calls.Clear();
 
@@ -37,7 +36,6 @@ public class UnityEvent<T0> : UnityEventBase
 
     public void AddListener(UnityAction<T0> call) => calls.Add(call);
 
-    public void RemoveListener(UnityAction<T0> call) => calls.RemoveAll(c => c == call);
 
     public void RemoveAllListeners() => calls.Clear();
 

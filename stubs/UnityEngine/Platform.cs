@@ -32,7 +32,6 @@ public struct Touch
 {
     public int fingerId { get; set; }
     public Vector2 position { get; set; }
-    public Vector2 deltaPosition { get; set; }
     public TouchPhase phase { get; set; }
 }
 
@@ -56,13 +55,7 @@ public static class Input
     public static int touchCount => Host.touches.Length;
     public static Touch[] touches => (Touch[])Host.touches.Clone();
 
-    public static Touch GetTouch(int index) => Host.touches[index];
-
     public static bool GetKeyUp(KeyCode key) => key != KeyCode.None && key == Host.key;
-
-    public static bool GetKeyDown(KeyCode key) => GetKeyUp(key);
-
-    public static bool GetKey(KeyCode key) => GetKeyUp(key);
 }
 
 public static class Screen
@@ -88,22 +81,10 @@ public enum RuntimePlatform
     LinuxEditor = 16
 }
 
-public enum SystemLanguage
-{
-    English = 10,
-    French = 14,
-    German = 15,
-    Italian = 21,
-    Portuguese = 28,
-    Spanish = 34,
-    Unknown = 42
-}
-
 public static class Application
 {
     public static bool isEditor => true;
     public static RuntimePlatform platform => RuntimePlatform.LinuxEditor;
-    public static SystemLanguage systemLanguage => SystemLanguage.English;
     public static int targetFrameRate { get; set; } = -1;
 
     public static string persistentDataPath

@@ -113,7 +113,6 @@ public class Product
 
     public ProductDefinition definition { get; }
     public bool availableToPurchase => true;
-    public string transactionID { get; internal set; }
 }
 
 public class ProductCollection
@@ -135,7 +134,6 @@ public class PurchaseEventArgs
 public static class UnityPurchasing
 {
     private static Store store;
-    private static int transactions;
 
     public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
     {
@@ -155,7 +153,6 @@ public static class UnityPurchasing
         {
             throw new InvalidOperationException("No initialized product '" + productId + "' to pay for");
         }
-        product.transactionID = "test-" + (++transactions);
         store.listener.ProcessPurchase(new PurchaseEventArgs(product));
     }
 

@@ -10,7 +10,6 @@ public class Camera : Behaviour
     public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
     public bool orthographic { get; set; }
     public float orthographicSize { get; set; } = 5f;
-    public float fieldOfView { get; set; } = 60f;
 
     public static Camera main
     {
@@ -40,12 +39,7 @@ public class Camera : Behaviour
         float half = Screen.height / 2f;
         float sx = (pos.x - Screen.width / 2f) / half;
         float sy = (pos.y - half) / half;
-        if (orthographic)
-        {
-            return new Ray(t.position + t.right * (sx * orthographicSize) + t.up * (sy * orthographicSize), t.forward);
-        }
-        float k = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
-        return new Ray(t.position, t.forward + t.right * (sx * k) + t.up * (sy * k));
+        return new Ray(t.position + t.right * (sx * orthographicSize) + t.up * (sy * orthographicSize), t.forward);
     }
 }
 
@@ -148,41 +142,20 @@ public class MeshCollider : Collider
 
 public class Material : Object
 {
-    public Material()
-    {
-    }
-
-    public Material(Material source)
-    {
-        name = source.name;
-        color = source.color;
-    }
-
     public Color color { get; set; } = Color.white;
 }
 
 public class Renderer : Component
 {
-    private Material shared;
     private Material own;
 
     public bool enabled { get; set; } = true;
 
-    // This renderer's own material, made from the shared one on first use.
+    // This renderer's own material, made on first use.
     public Material material
     {
-        get { return own ?? (own = shared != null ? new Material(shared) : new Material()); }
+        get { return own ?? (own = new Material()); }
         set { own = value; }
-    }
-
-    public Material sharedMaterial
-    {
-        get { return own ?? shared; }
-        set
-        {
-            shared = value;
-            own = null;
-        }
     }
 }
 
@@ -227,8 +200,6 @@ public class Texture2D : Texture
             pixels[y * width + x] = color;
         }
     }
-
-    public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
 
     // The screen is not rendered: every screen pixel is the main camera's background colour, opaque.
     public void ReadPixels(Rect source, int destX, int destY)
@@ -317,6 +288,4 @@ public static class GUI
 public class CanvasGroup : Behaviour
 {
     public bool interactable { get; set; } = true;
-    public bool blocksRaycasts { get; set; } = true;
-    public float alpha { get; set; } = 1f;
 }

@@ -1,11 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine.SceneManagement): scene loads by name (AsyncOperation is in Component.cs); scenes are the builders in Host.Scenes. Not Unity's code; written from the game's calls.
 namespace UnityEngine.SceneManagement;
 
-public struct Scene
-{
-    public string name { get; internal set; }
-}
-
 public static class SceneManager
 {
     public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -19,6 +14,4 @@ public static class SceneManager
         Host.loads.Add(op);
         return op;
     }
-
-    public static Scene GetActiveScene() => new Scene { name = Host.LoadedScene };
 }

@@ -10,7 +10,7 @@ public enum Space
     Self
 }
 
-public class Transform : Component, IEnumerable
+public class Transform : Component
 {
     internal Transform parentT;
     internal List<Transform> children = new();
@@ -44,12 +44,6 @@ public class Transform : Component, IEnumerable
     {
         get { return rotation.eulerAngles; }
         set { rotation = Quaternion.Euler(value); }
-    }
-
-    public Vector3 localEulerAngles
-    {
-        get { return localRotation.eulerAngles; }
-        set { localRotation = Quaternion.Euler(value); }
     }
 
     public Vector3 right => rotation * Vector3.right;
@@ -149,7 +143,6 @@ public class Transform : Component, IEnumerable
 
     public Transform FindChild(string n) => Find(n);
 
-    public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
     internal void MoveTo(Transform other)
     {
