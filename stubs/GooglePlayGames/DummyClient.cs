@@ -13,12 +13,6 @@ namespace GooglePlayGames.BasicApi
             callback(false);
         }
 
-        public bool IsAuthenticated()
-        {
-            Logger.d("DummyClient.IsAuthenticated");
-            return false;
-        }
-
         public void ReportScore(long score, string board, Action<bool> callback)
         {
             Logger.d("DummyClient.ReportScore: " + score + " to " + board + " not sent.");

@@ -8,8 +8,6 @@ namespace GooglePlayGames.BasicApi
     {
         void Authenticate(Action<bool> callback);
 
-        bool IsAuthenticated();
-
         void ReportScore(long score, string board, Action<bool> callback);
 
         void ShowLeaderboardUI();

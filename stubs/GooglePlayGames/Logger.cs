@@ -10,15 +10,5 @@ namespace GooglePlayGames.OurUtils
         {
             UnityEngine.Debug.Log(K_Prefix + msg);
         }
-
-        public static void w(string msg)
-        {
-            UnityEngine.Debug.LogWarning(K_Prefix + msg);
-        }
-
-        public static void e(string msg)
-        {
-            UnityEngine.Debug.LogError(K_Prefix + msg);
-        }
     }
 }

@@ -18,11 +18,6 @@ namespace GooglePlayGames.Native
             throw new NotSupportedException("no Android device");
         }
 
-        public bool IsAuthenticated()
-        {
-            throw new NotSupportedException("no Android device");
-        }
-
         public void ReportScore(long score, string board, Action<bool> callback)
         {
             throw new NotSupportedException("no Android device");

@@ -47,11 +47,6 @@ namespace GooglePlayGames
             client.Authenticate(callback);
         }
 
-        public bool IsAuthenticated()
-        {
-            return client.IsAuthenticated();
-        }
-
         public void ReportScore(long score, string board, Action<bool> callback)
         {
             client.ReportScore(score, board, callback);

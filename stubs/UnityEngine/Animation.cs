@@ -153,7 +153,6 @@ public class AudioSource : Behaviour
 {
     public AudioClip clip { get; set; }
     public bool mute { get; set; }
-    public bool loop { get; set; }
     public bool isPlaying { get; private set; }
 
     public void Play() => isPlaying = clip != null;
@@ -162,9 +161,5 @@ public class AudioSource : Behaviour
 
     public void PlayOneShot(AudioClip clip)
     {
-        if (clip == null)
-        {
-            Debug.LogWarning("PlayOneShot was called with a null AudioClip.");
-        }
     }
 }

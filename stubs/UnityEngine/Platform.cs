@@ -111,8 +111,6 @@ public static class Debug
 {
     public static void Log(object message) => Console.Out.WriteLine(Text(message));
 
-    public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + Text(message));
-
     public static void LogError(object message) => Console.Error.WriteLine(Text(message));
 
     private static string Text(object message) => message == null ? "Null" : message.ToString();
