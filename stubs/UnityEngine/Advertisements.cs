@@ -23,12 +23,6 @@ public static class Advertisement
 
     public static bool IsReady() => isInitialized;
 
-    public static bool IsReady(string placementId) => isInitialized;
-
-    public static void Show() => Show(null, null);
-
-    public static void Show(string placementId) => Show(placementId, null);
-
     public static void Show(string placementId, ShowOptions options)
     {
         Console.WriteLine("Advertisement: showing " + (placementId ?? "video"));

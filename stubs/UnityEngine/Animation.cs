@@ -30,37 +30,19 @@ public class Gradient
 {
 }
 
-// Particles are counted, not drawn: Simulate emits rate x time while emission is enabled.
+// Particles are not drawn: a system keeps whether it plays and its modules' settings.
 public class ParticleSystem : Component
 {
     private bool emissionEnabled = true;
     private MinMaxCurve rate = 10f;
-    private bool colorEnabled;
     private MinMaxGradient color = Color.white;
     private bool playing;
-    private float emitted;
 
-    public float time { get; private set; }
     public bool isPlaying => playing && emissionEnabled;
     public EmissionModule emission => new EmissionModule(this);
     public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule(this);
 
     public void Simulate(float t, bool withChildren = true, bool restart = true, bool fixedTimeStep = true)
-    {
-        foreach (ParticleSystem ps in Systems(withChildren))
-        {
-            if (restart)
-            {
-                ps.time = 0;
-                ps.emitted = 0;
-            }
-            ps.time += t;
-            ps.emitted += ps.emissionEnabled ? ps.rate.constantMax * t : 0;
-            ps.playing = true;
-        }
-    }
-
-    public void Play(bool withChildren = true)
     {
         foreach (ParticleSystem ps in Systems(withChildren))
         {
@@ -76,12 +58,9 @@ public class ParticleSystem : Component
         }
     }
 
+    // No particles are kept, so there are none to clear.
     public void Clear(bool withChildren = true)
     {
-        foreach (ParticleSystem ps in Systems(withChildren))
-        {
-            ps.emitted = 0;
-        }
     }
 
     private ParticleSystem[] Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
@@ -129,12 +108,6 @@ public class ParticleSystem : Component
         private readonly ParticleSystem system;
 
         internal ColorOverLifetimeModule(ParticleSystem system) => this.system = system;
-
-        public bool enabled
-        {
-            get { return system.colorEnabled; }
-            set { system.colorEnabled = value; }
-        }
 
         public MinMaxGradient color
         {

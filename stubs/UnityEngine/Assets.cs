@@ -2,19 +2,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Text.Json;
-using System.Text.Json.Serialization;
-using System.Text.Json.Serialization.Metadata;
 
 namespace UnityEngine;
 
 public class TextAsset : Object
 {
     private readonly byte[] data;
-
-    public TextAsset(string text) => data = Encoding.UTF8.GetBytes(text ?? "");
 
     internal TextAsset(string name, byte[] bytes)
     {
@@ -37,13 +32,13 @@ public static class Resources
     // `path` is the file's path under Resources/ without its extension.
     public static T Load<T>(string path) where T : Object
     {
-        if (Directory.Exists(Root))
+        string full = Path.Combine(Root, path);
+        string folder = Path.GetDirectoryName(full);
+        if (Directory.Exists(folder))
         {
-            foreach (string file in Files(Root))
+            foreach (string file in Directory.GetFiles(folder, Path.GetFileName(full) + ".*"))
             {
-                string relative = Path.GetRelativePath(Root, file).Replace('\\', '/');
-                int dot = relative.LastIndexOf('.');
-                if ((dot > relative.LastIndexOf('/') ? relative.Substring(0, dot) : relative) == path && Make(typeof(T), file) is T found)
+                if (Make(typeof(T), file) is T found)
                 {
                     return found;
                 }
@@ -52,13 +47,16 @@ public static class Resources
         return null;
     }
 
+    // Every file below the folder, ordered by file name.
     public static T[] LoadAll<T>(string path) where T : Object
     {
         List<T> found = new();
         string folder = Path.Combine(Root, path);
         if (Directory.Exists(folder))
         {
-            foreach (string file in Files(folder))
+            string[] files = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
+            Array.Sort(files, (x, y) => string.CompareOrdinal(Path.GetFileName(x), Path.GetFileName(y)));
+            foreach (string file in files)
             {
                 if (Make(typeof(T), file) is T item)
                 {
@@ -67,14 +65,6 @@ public static class Resources
             }
         }
         return found.ToArray();
-    }
-
-    private static List<string> Files(string folder)
-    {
-        List<string> files = new List<string>(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
-        files.RemoveAll(f => f.EndsWith(".meta", StringComparison.Ordinal));
-        files.Sort((a, b) => string.CompareOrdinal(Path.GetFileName(a), Path.GetFileName(b)));
-        return files;
     }
 
     private static Object Make(Type type, string file)
@@ -92,56 +82,12 @@ public static class Resources
     }
 }
 
-// Like Unity's: fields only (public ones and [SerializeField] private ones), no properties.
+// Like Unity's for the game's data classes: their public fields.
 public static class JsonUtility
 {
-    private static readonly JsonSerializerOptions Compact = Options(false);
-    private static readonly JsonSerializerOptions Pretty = Options(true);
+    private static readonly JsonSerializerOptions Fields = new JsonSerializerOptions { IncludeFields = true };
 
-    private static JsonSerializerOptions Options(bool indented)
-    {
-        DefaultJsonTypeInfoResolver resolver = new DefaultJsonTypeInfoResolver();
-        resolver.Modifiers.Add(FieldsOnly);
-        return new JsonSerializerOptions
-        {
-            IncludeFields = true,
-            WriteIndented = indented,
-            NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
-            TypeInfoResolver = resolver
-        };
-    }
+    public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), Fields);
 
-    private static void FieldsOnly(JsonTypeInfo info)
-    {
-        if (info.Kind != JsonTypeInfoKind.Object)
-        {
-            return;
-        }
-        for (int i = info.Properties.Count - 1; i >= 0; i--)
-        {
-            object member = info.Properties[i].AttributeProvider;
-            if (member is PropertyInfo || (member is FieldInfo f && f.IsDefined(typeof(NonSerializedAttribute))))
-            {
-                info.Properties.RemoveAt(i);
-            }
-        }
-        for (Type t = info.Type; t != null && t != typeof(object); t = t.BaseType)
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                if (f.IsDefined(typeof(SerializeField)))
-                {
-                    JsonPropertyInfo p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
-                    p.Get = o => f.GetValue(o);
-                    p.Set = (o, v) => f.SetValue(o, v);
-                    info.Properties.Add(p);
-                }
-            }
-        }
-    }
-
-    public static string ToJson(object obj, bool prettyPrint = false) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? Pretty : Compact);
-
-    public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, Compact);
-
+    public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, Fields);
 }

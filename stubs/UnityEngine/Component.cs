@@ -27,8 +27,6 @@ public class Component : Object
 
     public T GetComponent<T>() => go.GetComponent<T>();
 
-    public Component GetComponent(Type type) => go.GetComponent(type);
-
     public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
@@ -62,7 +60,7 @@ public class MonoBehaviour : Behaviour
 {
     internal bool started;
 
-    public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine, null);
+    public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 
     public Coroutine StartCoroutine(string methodName)
     {
@@ -72,16 +70,11 @@ public class MonoBehaviour : Behaviour
             Debug.LogError("Coroutine '" + methodName + "' couldn't be started: no such method on " + GetType().Name);
             return null;
         }
-        return Host.StartCoroutine(this, (IEnumerator)method.Invoke(this, null), methodName);
+        return Host.StartCoroutine(this, (IEnumerator)method.Invoke(this, null));
     }
 
     // Only that very enumerator object: a fresh iterator of the same method stops nothing.
     public void StopCoroutine(IEnumerator routine) => Host.StopCoroutines(this, c => ReferenceEquals(c.routine, routine));
-
-    public void StopCoroutine(Coroutine routine) => Host.StopCoroutines(this, c => ReferenceEquals(c, routine));
-
-    public void StopCoroutine(string methodName) => Host.StopCoroutines(this, c => c.methodName == methodName);
-
 }
 
 public class YieldInstruction
@@ -103,7 +96,6 @@ public sealed class Coroutine : YieldInstruction
 {
     internal MonoBehaviour owner;
     internal IEnumerator routine;
-    internal string methodName;
     internal bool done;
     internal object wait;
     internal int yieldFrame;

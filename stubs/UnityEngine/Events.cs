@@ -18,7 +18,6 @@ public class UnityEvent : UnityEventBase
 
     public void AddListener(UnityAction call) => calls.Add(call);
 
-
     public void RemoveAllListeners() => calls.Clear();
 
     public void Invoke()
@@ -35,7 +34,6 @@ public class UnityEvent<T0> : UnityEventBase
     private readonly List<UnityAction<T0>> calls = new();
 
     public void AddListener(UnityAction<T0> call) => calls.Add(call);
-
 
     public void RemoveAllListeners() => calls.Clear();
 

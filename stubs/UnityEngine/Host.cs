@@ -29,8 +29,7 @@ public static class Host
     internal static KeyCode key;
 
     private static readonly List<Coroutine> coroutines = new();
-    private static readonly List<Object> toDestroy = new();
-    private static readonly List<KeyValuePair<Object, double>> delayed = new();
+    private static readonly List<GameObject> toDestroy = new();
     private static readonly Dictionary<string, MethodInfo> methods = new();
     private static Touch[] nextTouches = new Touch[0];
     private static KeyCode nextKey;
@@ -54,7 +53,6 @@ public static class Host
         behaviours.Clear();
         coroutines.Clear();
         toDestroy.Clear();
-        delayed.Clear();
         loads.Clear();
         building = null;
         LoadedScene = null;
@@ -76,7 +74,7 @@ public static class Host
 
     public static void SetInput(Touch[] touches, KeyCode keyUp = KeyCode.None)
     {
-        nextTouches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
+        nextTouches = touches;
         nextKey = keyUp;
     }
 
@@ -155,17 +153,12 @@ public static class Host
         }
         inEndOfFrame = false;
 
-        for (int i = delayed.Count - 1; i >= 0; i--)
+        foreach (GameObject go in toDestroy.ToArray())
         {
-            if (delayed[i].Value <= time)
+            if (!go.destroyed)
             {
-                toDestroy.Add(delayed[i].Key);
-                delayed.RemoveAt(i);
+                DestroyTree(go);
             }
-        }
-        foreach (Object o in toDestroy.ToArray())
-        {
-            DestroyNow(o);
         }
         toDestroy.Clear();
         coroutines.RemoveAll(c => c.done);
@@ -176,7 +169,7 @@ public static class Host
 
     private static bool Runnable(MonoBehaviour b)
     {
-        if (b.destroyed || b.pendingDestroy || !b.isEnabled || !b.go.activeInHierarchy)
+        if (b.destroyed || !b.isEnabled || !b.go.activeInHierarchy)
         {
             return false;
         }
@@ -341,7 +334,7 @@ public static class Host
 
     private static void LogException(Exception e) => Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace);
 
-    internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+    internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
     {
         if (routine == null)
         {
@@ -352,7 +345,7 @@ public static class Host
             Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
             return null;
         }
-        Coroutine c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+        Coroutine c = new Coroutine { owner = owner, routine = routine };
         coroutines.Add(c);
         Step(c);
         return c;
@@ -388,7 +381,7 @@ public static class Host
             return;
         }
         object current = c.routine.Current;
-        c.wait = current is IEnumerator nested ? StartCoroutine(c.owner, nested, null) : current;
+        c.wait = current is IEnumerator nested ? StartCoroutine(c.owner, nested) : current;
         c.yieldFrame = frameCount;
         c.yieldTime = time;
         c.endOfFrame = inEndOfFrame ? frameCount + 1 : frameCount;
@@ -426,43 +419,14 @@ public static class Host
         }
     }
 
-    internal static void Destroy(Object o, float t)
+    internal static void Destroy(GameObject go)
     {
-        if (!o || o.pendingDestroy)
+        if (!go || go.pendingDestroy)
         {
             return;
         }
-        if (t > 0)
-        {
-            delayed.Add(new KeyValuePair<Object, double>(o, time + t));
-            return;
-        }
-        o.pendingDestroy = true;
-        toDestroy.Add(o);
-    }
-
-    private static void DestroyNow(Object o)
-    {
-        if (o.destroyed)
-        {
-            return;
-        }
-        if (o is GameObject go)
-        {
-            DestroyTree(go);
-        }
-        else if (o is Component c)
-        {
-            if (!(c is Transform))
-            {
-                c.go.components.Remove(c);
-                Kill(c);
-            }
-        }
-        else
-        {
-            o.destroyed = true;
-        }
+        go.pendingDestroy = true;
+        toDestroy.Add(go);
     }
 
     private static void DestroyTree(GameObject go)

@@ -15,25 +15,9 @@ public struct Vector2
         this.y = y;
     }
 
-    public static Vector2 zero => new Vector2(0, 0);
-    public static Vector2 one => new Vector2(1, 1);
-    public float sqrMagnitude => x * x + y * y;
-    public float magnitude => (float)Math.Sqrt(sqrMagnitude);
-    public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-
-    public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-    public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-    public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-    public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-    public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-    public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-    public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
-    public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
     public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
     public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
-    public override bool Equals(object other) => other is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
-    public override int GetHashCode() => HashCode.Combine(x, y);
     public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
 }
 
@@ -48,10 +32,6 @@ public struct Vector3
         this.x = x;
         this.y = y;
         this.z = z;
-    }
-
-    public Vector3(float x, float y) : this(x, y, 0)
-    {
     }
 
     public static Vector3 zero => new Vector3(0, 0, 0);
@@ -70,7 +50,6 @@ public struct Vector3
     public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
     public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
     public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
 
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -122,33 +101,6 @@ public struct Quaternion
         return n > 0 ? new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n) : identity;
     }
 
-    public Vector3 eulerAngles
-    {
-        get
-        {
-            // Rotation matrix terms of Y * X * Z.
-            double m12 = 2.0 * (y * z - w * x);
-            double sx = Math.Clamp(-m12, -1.0, 1.0);
-            double ex = Math.Asin(sx), ey, ez;
-            if (Math.Abs(sx) < 0.99999)
-            {
-                ey = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
-                ez = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
-            }
-            else
-            {
-                ey = Math.Atan2(-2.0 * (x * z - w * y), 1.0 - 2.0 * (y * y + z * z));
-                ez = 0;
-            }
-            return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
-        }
-    }
-
-    private static float Degrees(double radians)
-    {
-        double d = radians * 180.0 / Math.PI % 360.0;
-        return (float)(d < 0 ? d + 360.0 : d);
-    }
 
     public static Quaternion operator *(Quaternion a, Quaternion b)
     {
@@ -187,10 +139,6 @@ public struct Color
         this.g = g;
         this.b = b;
         this.a = a;
-    }
-
-    public Color(float r, float g, float b) : this(r, g, b, 1)
-    {
     }
 
     public static Color white => new Color(1, 1, 1, 1);
@@ -235,20 +183,10 @@ public struct Color32
 
 public static class Mathf
 {
-    public const float PI = (float)Math.PI;
-    public const float Infinity = float.PositiveInfinity;
 
     public static float Abs(float f) => Math.Abs(f);
-    public static int Abs(int i) => Math.Abs(i);
     public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-    public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
     public static float Clamp01(float value) => Clamp(value, 0f, 1f);
-    public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-    public static float Sin(float f) => (float)Math.Sin(f);
-    public static float Cos(float f) => (float)Math.Cos(f);
-    public static float Sqrt(float f) => (float)Math.Sqrt(f);
-    public static float Round(float f) => (float)Math.Round(f);
-
 }
 
 public static class Random
@@ -257,11 +195,7 @@ public static class Random
 
     public static void InitState(int seed) => rng = new System.Random(seed);
 
-    public static float value => (float)rng.NextDouble();
-
     public static int Range(int minInclusive, int maxExclusive) => maxExclusive <= minInclusive ? minInclusive : rng.Next(minInclusive, maxExclusive);
-
-    public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)rng.NextDouble() * (maxInclusive - minInclusive);
 }
 
 public struct Rect

@@ -18,7 +18,6 @@ public sealed class HideInInspector : Attribute
 public class Object
 {
     internal bool destroyed;
-    internal bool pendingDestroy;
 
     public virtual string name { get; set; } = "";
 
@@ -44,7 +43,8 @@ public class Object
 
     public override string ToString() => name + " (" + GetType().FullName + ")";
 
-    public static void Destroy(Object obj, float t = 0f) => Host.Destroy(obj, t);
+    // The game destroys whole objects only.
+    public static void Destroy(Object obj) => Host.Destroy((GameObject)obj);
 
     public static void DontDestroyOnLoad(Object target)
     {
@@ -75,13 +75,7 @@ public class Object
 
     public static Object Instantiate(Object original)
     {
-        GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-        if (ReferenceEquals(source, null))
-        {
-            Object copy = (Object)original.MemberwiseClone();
-            copy.name = original.name + "(Clone)";
-            return copy;
-        }
+        GameObject source = original as GameObject ?? ((Component)original).gameObject;
         Dictionary<Object, Object> map = new();
         List<GameObject> made = new();
         GameObject root = CloneTree(source, null, map, made);
@@ -107,18 +101,15 @@ public class Object
 
     private static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map, List<GameObject> made)
     {
-        GameObject go = new GameObject(source.name);
+        Transform from = source.transform;
+        GameObject go = from is RectTransform ? new GameObject(source.name, typeof(RectTransform)) : new GameObject(source.name);
         go.quiet = true;
         made.Add(go);
         go.tag = source.tag;
-        go.layer = source.layer;
         go.activeSelf = source.activeSelf;
-        Transform from = source.transform;
         if (from is RectTransform rect)
         {
-            RectTransform to = (RectTransform)go.AddComponent(typeof(RectTransform));
-            to.anchoredPosition = rect.anchoredPosition;
-            to.sizeDelta = rect.sizeDelta;
+            ((RectTransform)go.transform).anchoredPosition = rect.anchoredPosition;
         }
         map[source] = go;
         map[from] = go.transform;
@@ -191,11 +182,8 @@ public sealed class GameObject : Object
     internal readonly List<Component> components = new();
     internal bool quiet;
     internal bool dontDestroy;
+    internal bool pendingDestroy;
     private Transform trans;
-
-    public GameObject() : this("New Game Object")
-    {
-    }
 
     public GameObject(string name) : this(name, null)
     {
@@ -210,21 +198,14 @@ public sealed class GameObject : Object
             quiet = true;
             Host.building.Add(this);
         }
-        trans = new Transform();
+        // Only a RectTransform is asked for here: it stands in place of the Transform.
+        trans = components != null && Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();
         trans.go = this;
         trans.awoken = true;
         this.components.Add(trans);
-        if (components != null)
-        {
-            foreach (Type type in components)
-            {
-                AddComponent(type);
-            }
-        }
     }
 
     public string tag { get; set; } = "Untagged";
-    public int layer { get; set; }
     public bool activeSelf { get; internal set; } = true;
     public Transform transform => trans;
     public GameObject gameObject => this;
@@ -252,19 +233,6 @@ public sealed class GameObject : Object
 
     public Component AddComponent(Type componentType)
     {
-        if (typeof(Transform).IsAssignableFrom(componentType))
-        {
-            if (componentType == typeof(RectTransform) && !(trans is RectTransform))
-            {
-                RectTransform rect = new RectTransform();
-                rect.go = this;
-                rect.awoken = true;
-                trans.MoveTo(rect);
-                components[0] = rect;
-                trans = rect;
-            }
-            return trans;
-        }
         Component c = (Component)Activator.CreateInstance(componentType, true);
         c.go = this;
         components.Add(c);
@@ -298,18 +266,6 @@ public sealed class GameObject : Object
             }
         }
         return default(T);
-    }
-
-    public Component GetComponent(Type type)
-    {
-        foreach (Component c in components)
-        {
-            if (type.IsInstanceOfType(c))
-            {
-                return c;
-            }
-        }
-        return null;
     }
 
     public T[] GetComponents<T>()
@@ -357,27 +313,9 @@ public sealed class GameObject : Object
         }
     }
 
-    // A plain name is looked up among all active objects; "a/b" is a path from a root object.
+    // The first active object of that name.
     public static GameObject Find(string name)
     {
-        if (name.Contains('/'))
-        {
-            string path = name.TrimStart('/');
-            int cut = path.IndexOf('/');
-            string first = cut < 0 ? path : path.Substring(0, cut);
-            foreach (GameObject go in Host.objects)
-            {
-                if (go.trans.parentT == null && go.name == first)
-                {
-                    Transform t = cut < 0 ? go.trans : go.trans.Find(path.Substring(cut + 1));
-                    if (t != null && t.gameObject.activeInHierarchy)
-                    {
-                        return t.gameObject;
-                    }
-                }
-            }
-            return null;
-        }
         foreach (GameObject go in Host.objects)
         {
             if (go.name == name && go.activeInHierarchy)

@@ -119,8 +119,6 @@ public class ProductCollection
 {
     internal readonly List<Product> list = new();
 
-    public Product[] all => list.ToArray();
-
     public Product WithID(string id) => list.Find(p => p.definition.id == id);
 }
 

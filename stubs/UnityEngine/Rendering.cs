@@ -45,17 +45,15 @@ public class Camera : Behaviour
 
 public struct RaycastHit
 {
-    public Vector3 point { get; internal set; }
     public float distance { get; internal set; }
     public int triangleIndex { get; internal set; }
     public Collider collider { get; internal set; }
-    public Transform transform => collider != null ? collider.transform : null;
 }
 
 public static class Physics
 {
     // Nearest triangle, in world space, of every enabled MeshCollider on an active object.
-    public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
+    public static bool Raycast(Ray ray, out RaycastHit hitInfo)
     {
         hitInfo = default(RaycastHit);
         bool found = false;
@@ -81,10 +79,10 @@ public static class Physics
                 for (int i = 0; i + 2 < tri.Length; i += 3)
                 {
                     if (Intersect(ray, world[tri[i]], world[tri[i + 1]], world[tri[i + 2]], out float d)
-                        && d <= maxDistance && (!found || d < hitInfo.distance))
+                        && (!found || d < hitInfo.distance))
                     {
                         found = true;
-                        hitInfo = new RaycastHit { point = ray.origin + ray.direction * d, distance = d, triangleIndex = i / 3, collider = (Collider)c };
+                        hitInfo = new RaycastHit { distance = d, triangleIndex = i / 3, collider = (Collider)c };
                     }
                 }
             }
@@ -116,18 +114,11 @@ public class Mesh : Object
 {
     public Vector3[] vertices { get; set; }
     public int[] triangles { get; set; }
-    public Vector3[] normals { get; set; }
 }
 
 public class MeshFilter : Component
 {
     public Mesh mesh { get; set; }
-
-    public Mesh sharedMesh
-    {
-        get { return mesh; }
-        set { mesh = value; }
-    }
 }
 
 public class Collider : Component
@@ -181,10 +172,6 @@ public class Texture2D : Texture
     private readonly Color32[] pixels;
     private readonly TextureFormat format;
 
-    public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
-    {
-    }
-
     public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
     {
         this.width = width;
@@ -193,7 +180,7 @@ public class Texture2D : Texture
         pixels = new Color32[width * height];
     }
 
-    public void SetPixel(int x, int y, Color color)
+    private void SetPixel(int x, int y, Color32 color)
     {
         if (x >= 0 && y >= 0 && x < width && y < height)
         {

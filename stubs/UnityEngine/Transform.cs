@@ -1,5 +1,4 @@
 // Stand-in for Unity's engine (UnityEngine): Transform and RectTransform (hierarchy, local and world pose). Not Unity's code; written from the game's calls.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine;
@@ -38,12 +37,6 @@ public class Transform : Component
     public Vector3 lossyScale
     {
         get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); }
-    }
-
-    public Vector3 eulerAngles
-    {
-        get { return rotation.eulerAngles; }
-        set { rotation = Quaternion.Euler(value); }
     }
 
     public Vector3 right => rotation * Vector3.right;
@@ -143,26 +136,6 @@ public class Transform : Component
 
     public Transform FindChild(string n) => Find(n);
 
-
-    internal void MoveTo(Transform other)
-    {
-        other.localPosition = localPosition;
-        other.localRotation = localRotation;
-        other.localScale = localScale;
-        other.parentT = parentT;
-        if (parentT != null)
-        {
-            parentT.children[parentT.children.IndexOf(this)] = other;
-        }
-        other.children = children;
-        foreach (Transform child in children)
-        {
-            child.parentT = other;
-        }
-        children = new List<Transform>();
-        destroyed = true;
-    }
-
     private static Vector3 Divide(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 }
 
@@ -173,5 +146,4 @@ public class RectTransform : Transform
     }
 
     public Vector2 anchoredPosition { get; set; }
-    public Vector2 sizeDelta { get; set; }
 }

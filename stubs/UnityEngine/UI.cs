@@ -11,8 +11,6 @@ public class Graphic : Behaviour
 public class Text : Graphic
 {
     public string text { get; set; } = "";
-    public int fontSize { get; set; } = 14;
-    public TextAnchor alignment { get; set; }
 }
 
 public class Image : Graphic
@@ -64,7 +62,6 @@ public class Toggle : Selectable
     }
 
     public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-    public Graphic graphic { get; set; }
 
     // Setting a different value tells onValueChanged.
     public bool isOn
