@@ -143,28 +143,39 @@ public class GameManager : Singleton<GameManager>
 
     public bool BuyTurboMode(int cost)
     {
-        if (data.coins >= cost)
+        if (!Pay(cost))
         {
-            data.coins -= cost;
-            data.turboBought = true;
-            changeGameMode.BuyTurboMode();
-            SaveLocal();
-            return true;
+            return false;
         }
-        return false;
+        data.turboBought = true;
+        changeGameMode.BuyTurboMode();
+        SaveLocal();
+        return true;
     }
 
     public bool BuyHardcoreMode(int cost)
     {
-        if (data.coins >= cost)
+        if (!Pay(cost))
         {
-            data.coins -= cost;
-            data.hardcoreBought = true;
-            changeGameMode.BuyHardcoreMode();
-            SaveLocal();
-            return true;
+            return false;
         }
-        return false;
+        data.hardcoreBought = true;
+        changeGameMode.BuyHardcoreMode();
+        SaveLocal();
+        return true;
+    }
+
+    /// <summary>
+    /// Takes the cost from the coins when they suffice; otherwise nothing changes.
+    /// </summary>
+    private bool Pay(int cost)
+    {
+        if (data.coins < cost)
+        {
+            return false;
+        }
+        data.coins -= cost;
+        return true;
     }
 
     //############### COINS AND SHIELDS #########################################
@@ -191,9 +202,8 @@ public class GameManager : Singleton<GameManager>
 
     public void BuyShields(int num, int cost)
     {
-        if (data.coins >= cost)
+        if (Pay(cost))
         {
-            data.coins -= cost;
             data.shields += num;
             menuController.UpdateShields();
             SaveLocal();
