@@ -73,6 +73,18 @@ namespace Player
             return go.AddComponent<Animator>();
         }
 
+        /// <summary>
+        /// A menu panel: its move controller, the Animator it triggers and the CanvasGroup it locks.
+        /// </summary>
+        private static T Panel<T>(string name, Transform parent) where T : Component
+        {
+            GameObject go = Obj(name, parent);
+            T controller = go.AddComponent<T>();
+            Anim(go);
+            go.AddComponent<CanvasGroup>();
+            return controller;
+        }
+
         private static Mesh FaceMesh(string name)
         {
             return new Mesh
@@ -184,10 +196,7 @@ namespace Player
 
             Transform canvas = Obj("Canvas").transform;
             MenuController menu = Obj("MenuController", canvas).AddComponent<MenuController>();
-            GameObject panel = Obj("AnimationPanel", menu.transform);
-            panel.AddComponent<PanelMoveController>();
-            Anim(panel);
-            panel.AddComponent<CanvasGroup>();
+            GameObject panel = Panel<PanelMoveController>("AnimationPanel", menu.transform).gameObject;
 
             // Main screen.
             Transform main = Obj("Menu", panel.transform).transform;
@@ -240,21 +249,17 @@ namespace Player
             shareScript.panelThick = Img("panelThick", main).gameObject;
 
             // Options and credits.
-            GameObject options = Obj("Options", panel.transform);
-            CreditsMoveController credits = options.AddComponent<CreditsMoveController>();
-            Anim(options);
-            options.AddComponent<CanvasGroup>();
-            credits.btBack = Move("btBackOptions", options.transform, MovementType.ReturnRight);
-            Move("btCredits", options.transform, MovementType.Credits);
-            SoundToggle("tgMusic", options.transform, ToggleType.Music);
-            SoundToggle("tgSound", options.transform, ToggleType.Sound);
-            Txt("txtCredits", Obj("Credits", options.transform).transform, "Credits");
+            CreditsMoveController credits = Panel<CreditsMoveController>("Options", panel.transform);
+            Transform options = credits.transform;
+            credits.btBack = Move("btBackOptions", options, MovementType.ReturnRight);
+            Move("btCredits", options, MovementType.Credits);
+            SoundToggle("tgMusic", options, ToggleType.Music);
+            SoundToggle("tgSound", options, ToggleType.Sound);
+            Txt("txtCredits", Obj("Credits", options).transform, "Credits");
 
             // Shop.
-            GameObject shop = Obj("Shop", panel.transform);
-            ShopMoveController shopMove = shop.AddComponent<ShopMoveController>();
-            Anim(shop);
-            shop.AddComponent<CanvasGroup>();
+            ShopMoveController shopMove = Panel<ShopMoveController>("Shop", panel.transform);
+            GameObject shop = shopMove.gameObject;
             shopMove.btBack = Move("btBackShop", shop.transform, MovementType.ReturnLeft);
             Move("btGameModes", shop.transform, MovementType.GameModes);
             Move("btCoins", shop.transform, MovementType.Coins);
