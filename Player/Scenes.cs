@@ -190,11 +190,12 @@ namespace Player
             camera.AddComponent<ShowFPS>();
             Background();
             Obj("TouchScreenMenu").AddComponent<TouchScreenMenu>().menuPosition = MenuPositon.MainMenu;
-            Obj("CloseApplication").AddComponent<CloseApplication>();
+            CloseApplication close = Obj("CloseApplication").AddComponent<CloseApplication>();
             Obj("SkinStoreManager").AddComponent<SkinStoreManager>();
             IAPManager iap = Obj("IAPManager").AddComponent<IAPManager>();
 
             Transform canvas = Obj("Canvas").transform;
+            close.pnlExitApplication = Obj("pnlExitApplication", canvas, null, false);
             MenuController menu = Obj("MenuController", canvas).AddComponent<MenuController>();
             GameObject panel = Panel<PanelMoveController>("AnimationPanel", menu.transform).gameObject;
 

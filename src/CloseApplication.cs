@@ -19,11 +19,15 @@ public class CloseApplication : MonoBehaviour {
 	}
 
 	void Update () {
-		// On the main screen this block is skipped, so Escape only navigates back from sub-menus.
+		// On the main screen Escape counts toward quitting; elsewhere it navigates back from sub-menus.
 		if (TouchScreenMenu.Instance.menuPosition != MenuPositon.Normal) { //checkPause
 			if (Input.GetKeyUp(KeyCode.Escape)) { //checkReturn
 	            switch (TouchScreenMenu.Instance.menuPosition)
 	            {
+	                case MenuPositon.MainMenu:
+	                    _contBackButton++;
+	                    pnlExitApplication.SetActive(true);
+	                    break;
 	                case MenuPositon.Credits:
 	                    CreditsMoveController.Instance.ReturnCredits();
 	                    break;
@@ -59,8 +63,6 @@ public class CloseApplication : MonoBehaviour {
 	            }
 	        }
 		}
-		// Nothing shown here increments _contBackButton, so the countdown and quit depend on it
-		// being raised elsewhere.
 		if (_contBackButton > 0) {
 			_timeForClosing -= Time.deltaTime;
 			if (_timeForClosing <= 0) {

@@ -197,6 +197,18 @@ public class MenuTests : World
         Assert.True(Runner.Quit);
     }
 
+    [Fact]
+    public void BackOnTheMainScreenShowsTheExitPanelForAWhileAndTwiceQuits()
+    {
+        Start();
+        Run("back");
+        Assert.True(Active("pnlExitApplication"));
+        Run("wait 2");
+        Assert.False(Active("pnlExitApplication") || Runner.Quit);
+        Run("back", "back");
+        Assert.True(Runner.Quit);
+    }
+
     // The rules.
 
     [Theory]

@@ -4,8 +4,8 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
-/// The player's state that GameManager holds: buying with coins, the shield toggle, the save, the
-/// texts and the coin packs.
+/// The player's state that GameManager holds: the mode purchases the menu tests leave out, the save,
+/// the texts and the coin packs.
 /// </summary>
 public class StateTests : World
 {
@@ -21,10 +21,8 @@ public class StateTests : World
     }
 
     [Theory]
-    [InlineData(300, true, false)]
     [InlineData(299, false, false)]
     [InlineData(500, true, true)]
-    [InlineData(499, false, true)]
     public void AModeIsBoughtOnlyWithEnoughCoins(int coins, bool bought, bool hardcore)
     {
         Start("\"coins\":" + coins);
@@ -33,30 +31,6 @@ public class StateTests : World
         Assert.Equal(bought, paid);
         Assert.Equal(bought, hardcore ? gm.GetHardcoreModeBought() : gm.GetTurboModeBought());
         Assert.Equal(bought ? 0 : coins, gm.GetCurrency());
-    }
-
-    [Theory]
-    [InlineData(100, 10)]
-    [InlineData(99, 0)]
-    public void ShieldsAreBoughtOnlyWithEnoughCoins(int coins, int shields)
-    {
-        Start("\"coins\":" + coins);
-        GameManager.Instance.BuyShields(10, 100);
-        Assert.Equal(shields, GameManager.Instance.shields);
-        Assert.Equal(shields == 0 ? coins : 0, GameManager.Instance.GetCurrency());
-    }
-
-    [Fact]
-    public void TheShieldToggleTakesAShieldAndGivesItBack()
-    {
-        Start("\"shields\":1");
-        GameManager gm = GameManager.Instance;
-        gm.ToggleShieldActive();
-        Assert.True(gm.GetShieldActive());
-        Assert.Equal(0, gm.shields);
-        gm.ToggleShieldActive();
-        Assert.False(gm.GetShieldActive());
-        Assert.Equal(1, gm.shields);
     }
 
     [Fact]
