@@ -38,15 +38,7 @@ public struct Touch
 public enum KeyCode
 {
     None = 0,
-    Backspace = 8,
-    Tab = 9,
-    Return = 13,
-    Escape = 27,
-    Space = 32,
-    UpArrow = 273,
-    DownArrow = 274,
-    RightArrow = 275,
-    LeftArrow = 276
+    Escape = 27
 }
 
 // The key given to Host.SetInput is pressed and released within its frame.
@@ -71,13 +63,8 @@ public static class QualitySettings
 
 public enum RuntimePlatform
 {
-    OSXEditor = 0,
     OSXPlayer = 1,
-    WindowsPlayer = 2,
-    WindowsEditor = 7,
     IPhonePlayer = 8,
-    Android = 11,
-    LinuxPlayer = 13,
     LinuxEditor = 16
 }
 
