@@ -122,7 +122,8 @@ public class ComboParticles : MonoBehaviour
     {
         for (int i = 0; i < 3; i++)
         {
-            if (particles[i].isPlaying)
+            // Simulate leaves a system paused, not playing.
+            if (particles[i].isPlaying || particles[i].isPaused)
             {
                 particles[i].Stop();
                 particles[i].Clear();

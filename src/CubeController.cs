@@ -185,9 +185,9 @@ public class CubeController : MonoBehaviour {
         animator.SetTrigger(K_trigger_ActivateWarning);
 
         yield return new WaitForSeconds(time);
-        // If a swipe rotation is running, it waits one more full rotation time so the two turns do
+        // While a swipe rotation is running, it waits one more full rotation time so the two turns do
         // not start together.
-        if(_isRotating)
+        while(_isRotating)
             yield return new WaitForSeconds(timeRotation);
 
         int rand;

@@ -174,7 +174,7 @@ public class GameController : MonoBehaviour
     public IEnumerator IncreaseVelocity()
     {
         bool firstStep = true;
-        while(true)
+        while(!_isGameOver)
         {
             if (tutorialOn == false)
             {
@@ -213,7 +213,7 @@ public class GameController : MonoBehaviour
     }
     private void ActivateTurboMode()
     {
-        timeScaleIni = timeScaleIni * _factorTurboMode;
+        Time.timeScale = timeScaleIni = timeScaleIni * _factorTurboMode;
         breakTimeScale = breakTimeScale * _factorTurboMode;
         timeScaleFin = timeScaleFin * _factorTurboMode;
     }

@@ -151,6 +151,7 @@ public class GradientColorChanger : MonoBehaviour
         // The image is fetched again each time back is replaced, so it always belongs to the
         // current background.
         _imgBackground = backGround.GetComponent<Image>();
+        _numberColors = colorsGradientUp.Length;
     }
 
     public void SetIsBlackMechanicOn(bool value)

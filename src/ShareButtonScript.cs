@@ -100,6 +100,7 @@ public class ShareButtonScript : MonoBehaviour {
         screenTexture.Apply();
 
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         // Name is the local time to the second, so two shares within the same second overwrite one
         // file.
         string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
@@ -162,6 +163,7 @@ public class ShareButtonScript : MonoBehaviour {
         int height = 1080;
         Texture2D screenTexture = new Texture2D(width, height, TextureFormat.RGB24, true);
         screenTexture.Apply();
+        Destroy(screenTexture);
 
         // The asset must be a TextAsset whose bytes are the image file; if it is missing, Load
         // returns null and this line throws.

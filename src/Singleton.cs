@@ -31,8 +31,8 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     //Generic awake for singletons
     public virtual void Awake()
     {
-        //If doesnt exists
-        if (_instance == null)
+        //If doesnt exists, or the getter already stored this object
+        if (_instance == null || _instance == this)
         {
             _instance = this as T;
             DontDestroyOnLoad(this.gameObject);

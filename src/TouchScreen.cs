@@ -25,10 +25,10 @@ public class TouchScreen : MonoBehaviour {
 	private bool swipeDone;
 
 	/// <summary>
-	/// Swipe thresholds are 5% of width and 2.5% of height, read when the component is created.
+	/// Swipe thresholds are 5% of width and 2.5% of height, read in Awake.
 	/// </summary>
-	private float swipeResistanceX = Screen.width * .05f;
-	private float swipeResistanceY = Screen.height * .025f;
+	private float swipeResistanceX;
+	private float swipeResistanceY;
 
 	private SwipeDirection tutorialDirection = SwipeDirection.All;
 
@@ -43,6 +43,8 @@ public class TouchScreen : MonoBehaviour {
 	void Awake()
 	{
 		instance = this;
+		swipeResistanceX = Screen.width * .05f;
+		swipeResistanceY = Screen.height * .025f;
 	}
 
 	void Start()
@@ -115,7 +117,7 @@ public class TouchScreen : MonoBehaviour {
 							direction |= (dif.y < 0 ? SwipeDirection.UpRight : SwipeDirection.DownRight);
 						}
 
-						// One swipe per touch; reset on TouchPhase.Ended.
+						// One swipe per touch; reset when the touch ends or is canceled.
 						swipeDone = true;
 					}
 				}
@@ -162,6 +164,11 @@ public class TouchScreen : MonoBehaviour {
 					}
 				}
 
+				swipeDone = false;
+			}
+
+			if (Input.touches[0].phase == TouchPhase.Canceled)
+			{
 				swipeDone = false;
 			}
 

@@ -11,7 +11,7 @@ public class TouchScreenMenu : MonoBehaviour
 	private Vector3 currentPos;
 	private bool swipeDone;
 	public MenuPositon menuPosition;
-	private float swipeResistanceX = Screen.width * .1f;
+	private float swipeResistanceX;
 
 	public static TouchScreenMenu Instance
 	{
@@ -24,6 +24,7 @@ public class TouchScreenMenu : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		swipeResistanceX = Screen.width * .1f;
 	}
 
 	// Update is called once per frame
@@ -51,7 +52,7 @@ public class TouchScreenMenu : MonoBehaviour
 				}
 			}
 
-			if (Input.touches[0].phase == TouchPhase.Ended)
+			if (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled)
 			{
 				swipeDone = false;
 			}

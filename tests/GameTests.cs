@@ -25,6 +25,15 @@ public class GameTests : World
         return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
     }
 
+    private static void AssertTheSlotsFaceTheirSides()
+    {
+        for (int slot = 0; slot < 6; slot++)
+        {
+            Vector3 normal = Cube.transform.rotation * FaceNormals[Cube.facesOrder[slot]];
+            Assert.True((normal - SlotNormals[slot]).magnitude < 0.01f, "slot " + slot);
+        }
+    }
+
     /// <summary>
     /// Taps faces until two seconds before the given time of the match, then waits for it.
     /// </summary>
@@ -74,14 +83,12 @@ public class GameTests : World
     public void ASwipeTurnsTheCubeAndATapReachesTheFaceInItsSlot(string swipe)
     {
         StartMatch();
+        CanceledSwipe(300, 900, 700, 900);
+        Run("wait 0.5");
         int[] before = (int[])Cube.facesOrder.Clone();
         Run(swipe, "wait 0.5");
         Assert.NotEqual(before, Cube.facesOrder);
-        for (int slot = 0; slot < 6; slot++)
-        {
-            Vector3 normal = Cube.transform.rotation * FaceNormals[Cube.facesOrder[slot]];
-            Assert.True((normal - SlotNormals[slot]).magnitude < 0.01f, "slot " + slot);
-        }
+        AssertTheSlotsFaceTheirSides();
         for (int slot = 0; slot < 3; slot++)
         {
             string[] pixel = Slots[slot].Split(' ');
@@ -164,6 +171,11 @@ public class GameTests : World
             Assert.True(WaitUntil(() => !Active("imgLife2")));
         }
         Assert.Equal("", TextOf("txtCombo"));
+        for (int i = 0; i < 3; i++)
+        {
+            ParticleSystem particles = The<ComboParticles>().transform.GetChild(i).GetComponent<ParticleSystem>();
+            Assert.False(particles.isPaused || particles.emission.enabled);
+        }
     }
 
     [Fact]
@@ -234,6 +246,7 @@ public class GameTests : World
         NoObstacles();
         GameController game = The<GameController>();
         Assert.Equal(lifes == 3 ? 1.82f : 1.4f, game.breakTimeScale, 3);
+        Assert.InRange(Time.timeScale, lifes == 3 ? 1.3f : 1f, lifes == 3 ? 1.35f : 1.05f);
         Assert.Equal(lifes == 3, Active("imgLife1"));
         TapFace();
         Run("wait 1");
@@ -271,6 +284,11 @@ public class GameTests : World
         Assert.Equal("ActivateWarning", Trigger("Cube"));
         Run("wait 0.6");
         Assert.NotEqual(before, Cube.facesOrder);
+        Cube.RandomRotation(2);
+        Run("wait 0.35", "swipe 300 900 700 900");
+        Assert.True(WaitUntil(() => !(bool)Field(Cube, "_isRotating")));
+        Run("swipe 700 900 300 900", "wait 1");
+        AssertTheSlotsFaceTheirSides();
     }
 
     [Fact]

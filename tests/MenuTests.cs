@@ -228,6 +228,16 @@ public class MenuTests : World
         Assert.Equal((trigger, at), (Trigger(panel), MenuAt));
     }
 
+    [Fact]
+    public void ASwipeAfterACanceledOneStillMoves()
+    {
+        Start();
+        CanceledSwipe(700, 900, 300, 900);
+        Assert.Equal(MenuPositon.Options, MenuAt);
+        Run(FingerRight);
+        Assert.Equal(MenuPositon.MainMenu, MenuAt);
+    }
+
     [Theory]
     [InlineData("btGameModes", "tgGameModes", "tgReturnGameModes", ShopPositon.MainShop, MovementType.ReturnLeft)]
     [InlineData("btCoins", "tgCoins", "tgReturnCoins", ShopPositon.MainShop, MovementType.ReturnLeft)]

@@ -20,6 +20,19 @@ public class StateTests : World
         Assert.Single(Host.Roots(), go => go.name == "GameManager");
     }
 
+    [Fact]
+    public void ASingletonReadBeforeItsAwakeKeepsItselfAcrossScenes()
+    {
+        Host.Reset();
+        Preloader early = null;
+        Host.Scenes["Early"] = () => { new GameObject("Preloader").AddComponent<Preloader>(); early = Singleton<Preloader>.Instance; };
+        Host.Scenes["Next"] = () => { };
+        Host.LoadScene("Early");
+        Host.LoadScene("Next");
+        Assert.True(early);
+        Assert.Same(early, Singleton<Preloader>.Instance);
+    }
+
     [Theory]
     [InlineData(299, false, false)]
     [InlineData(500, true, true)]

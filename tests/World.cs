@@ -162,6 +162,18 @@ public abstract class World : IDisposable
     }
 
     /// <summary>
+    /// A swipe that the system cancels instead of ending.
+    /// </summary>
+    protected static void CanceledSwipe(float x1, float y1, float x2, float y2)
+    {
+        foreach (Touch touch in new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(x1, y1) }, new Touch { phase = TouchPhase.Moved, position = new Vector2(x2, y2) }, new Touch { phase = TouchPhase.Canceled, position = new Vector2(x2, y2) } })
+        {
+            Host.SetInput(new[] { touch });
+            Host.Frame(Runner.FrameTime);
+        }
+    }
+
+    /// <summary>
     /// Waits for the next face, turns it to the front and taps it when its scale is under the given one.
     /// </summary>
     protected string TapFace(float scale = 1.15f)

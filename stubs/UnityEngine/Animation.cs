@@ -30,23 +30,28 @@ public class Gradient
 {
 }
 
-// Particles are not drawn: a system keeps whether it plays and its modules' settings.
+// Particles are not drawn: a system keeps whether it plays or is paused and its modules' settings.
 public class ParticleSystem : Component
 {
     private bool emissionEnabled = true;
     private MinMaxCurve rate = 10f;
     private MinMaxGradient color = Color.white;
-    private bool playing;
+    // Plays from the start, as with Unity's Play On Awake.
+    private bool playing = true;
+    private bool paused;
 
     public bool isPlaying => playing && emissionEnabled;
+    public bool isPaused => paused;
     public EmissionModule emission => new EmissionModule(this);
     public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule(this);
 
+    // As in Unity, a simulated system is left paused.
     public void Simulate(float t, bool withChildren = true, bool restart = true, bool fixedTimeStep = true)
     {
         foreach (ParticleSystem ps in Systems(withChildren))
         {
-            ps.playing = true;
+            ps.playing = false;
+            ps.paused = true;
         }
     }
 
@@ -54,7 +59,7 @@ public class ParticleSystem : Component
     {
         foreach (ParticleSystem ps in Systems(withChildren))
         {
-            ps.playing = false;
+            ps.playing = ps.paused = false;
         }
     }
 

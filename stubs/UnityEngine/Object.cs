@@ -43,8 +43,18 @@ public class Object
 
     public override string ToString() => name + " (" + GetType().FullName + ")";
 
-    // The game destroys whole objects only.
-    public static void Destroy(Object obj) => Host.Destroy((GameObject)obj);
+    // A GameObject goes at the frame's end; an asset, such as a texture, at once.
+    public static void Destroy(Object obj)
+    {
+        if (obj is GameObject go)
+        {
+            Host.Destroy(go);
+        }
+        else
+        {
+            obj.destroyed = true;
+        }
+    }
 
     public static void DontDestroyOnLoad(Object target)
     {
