@@ -179,12 +179,12 @@ public class TouchScreen : MonoBehaviour {
 	public bool IsSwiping(SwipeDirection dir)
 	{
 		// A swipe counts only if tutorialDirection allows it; All outside the tutorial.
-		bool tmp = ((int)dir & (int)direction & (int)tutorialDirection) != 0 ? true : false;
-		if (tmp && tutorialDirection != SwipeDirection.All)
+		bool swiping = (dir & direction & tutorialDirection) != 0;
+		if (swiping && tutorialDirection != SwipeDirection.All)
 		{
 			TutorialManager.Instance.NextTutorial();
 		}
-		return tmp;
+		return swiping;
 	}
 
 	public void SetTutorial(bool value)

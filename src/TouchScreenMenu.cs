@@ -61,8 +61,6 @@ public class TouchScreenMenu : MonoBehaviour
 
 	public bool IsSwiping(SwipeDirection dir)
 	{
-		bool tmp = (dir & direction) != 0 ? true : false;
-
-		return tmp;
+		return (dir & direction) != 0;
 	}
 }
