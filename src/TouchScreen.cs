@@ -137,29 +137,27 @@ public class TouchScreen : MonoBehaviour {
 				{
 					RaycastHit hit;
 					Ray screenPointToRay = Camera.main.ScreenPointToRay(Input.touches[0].position);
+					if (Physics.Raycast(screenPointToRay, out hit))
 					{
-						if (Physics.Raycast(screenPointToRay, out hit))
-						{
-							// Each face is two triangles, so triangle index / 2 gives the face
-							// index.
-							int indexTapped = hit.triangleIndex / 2;
+						// Each face is two triangles, so triangle index / 2 gives the face
+						// index.
+						int indexTapped = hit.triangleIndex / 2;
 
-							if (tutorialOn)
+						if (tutorialOn)
+						{
+							int posTutorial = (int)TutorialManager.Instance.activeTutorial.tapPos;
+							// In the tutorial only the instructed face is scored.
+							if (cubeController.facesOrder[posTutorial] == indexTapped &&
+								TutorialManager.Instance.activeTutorial.checkScore)
 							{
-								int posTutorial = (int)TutorialManager.Instance.activeTutorial.tapPos;
-								// In the tutorial only the instructed face is scored.
-								if (cubeController.facesOrder[posTutorial] == indexTapped &&
-									TutorialManager.Instance.activeTutorial.checkScore)
-								{
-									bool perfect = planeControllers[indexTapped].CheckScores();
-									tutorialDirection = SwipeDirection.None;
-									TutorialManager.Instance.NextTutorial(!perfect);
-								}
+								bool perfect = planeControllers[indexTapped].CheckScores();
+								tutorialDirection = SwipeDirection.None;
+								TutorialManager.Instance.NextTutorial(!perfect);
 							}
-							else
-							{
-								planeControllers[indexTapped].CheckScores();
-							}
+						}
+						else
+						{
+							planeControllers[indexTapped].CheckScores();
 						}
 					}
 				}
