@@ -319,7 +319,7 @@ public class CubeController : MonoBehaviour {
                 visualEfect = Instantiate(tapVisual);
                 // The object is parented first so the world position and rotation are copied after
                 // it. The scale is then reset to 1 under the new parent.
-                visualEfect.transform.parent = transform.gameObject.transform;
+                visualEfect.transform.parent = transform;
                 visualEfect.transform.position = transIni.position;
                 visualEfect.transform.rotation = transIni.rotation;
                 visualEfect.transform.localScale = new Vector3(1, 1, 1);

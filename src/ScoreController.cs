@@ -182,6 +182,6 @@ public class ScoreController : MonoBehaviour
 
 	public int GetNumCombo()
 	{
-		return (int)contCombo;
+		return contCombo;
 	}
 }
