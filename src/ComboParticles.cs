@@ -43,15 +43,15 @@ public class ComboParticles : MonoBehaviour
         {
             // Advancing by unscaled time keeps the effects moving while Time.timeScale is 0;
             // restart false continues from the current state.
-            particles[2].Simulate(Time.unscaledDeltaTime, true, false);
+            particles[(int)ComboParticlesTypes.DuringCombo].Simulate(Time.unscaledDeltaTime, true, false);
         }
         if (_goPerfect)
         {
-            particles[1].Simulate(Time.unscaledDeltaTime, true, false);
+            particles[(int)ComboParticlesTypes.GotPerfect].Simulate(Time.unscaledDeltaTime, true, false);
         }
         if (_upCombo)
         {
-            particles[0].Simulate(Time.unscaledDeltaTime, true, false);
+            particles[(int)ComboParticlesTypes.UpCombo].Simulate(Time.unscaledDeltaTime, true, false);
         }
     }
 
@@ -62,27 +62,27 @@ public class ComboParticles : MonoBehaviour
         // effect.
         var colbur1 = burst1.colorOverLifetime;
         var colbur2 = burst2.colorOverLifetime;
-        var col1 = particles[1].colorOverLifetime;
-        var col2 = particles[2].colorOverLifetime;
+        var col1 = particles[(int)ComboParticlesTypes.GotPerfect].colorOverLifetime;
+        var col2 = particles[(int)ComboParticlesTypes.DuringCombo].colorOverLifetime;
        
         // Any level other than 2, 4 or 8 keeps the previous gradients.
         switch (contCombo)
         {
-            case 2:
+            case (int)Combo.x2:
                 colbur1.color = grad2;
                 colbur2.color = grad2;
                 col1.color = grad2;
                 col2.color = grad2;
                 break;
 
-            case 4:
+            case (int)Combo.x4:
                 colbur1.color = grad4;
                 colbur2.color = grad4;
                 col1.color = grad4;
                 col2.color = grad4;
                 break;
 
-            case 8:
+            case (int)Combo.x8:
                 colbur1.color = grad8;
                 colbur2.color = grad8;
                 col1.color = grad8;

@@ -285,10 +285,10 @@ public class CubeController : MonoBehaviour {
         int auxiliarFaces = 1;
         switch (numCombo)
         {
-            case 4:
+            case (int)Combo.x4:
                 auxiliarFaces = 2;
                 break;
-            case 8:
+            case (int)Combo.x8:
                 auxiliarFaces = 3;
                 break;
             default:

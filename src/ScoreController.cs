@@ -92,7 +92,7 @@ public class ScoreController : MonoBehaviour
 		if(value == Puntuaciones.Perfect)
 		{
 			// At the x8 cap every fifth Perfect pays one coin.
-			if(contCombo == 8)
+			if(contCombo == (int)Combo.x8)
 			{
 				_contForCoin++;
 				if(_contForCoin >= 5)
@@ -106,7 +106,7 @@ public class ScoreController : MonoBehaviour
 			score *= contCombo;
 			contPerfects++;
 			// Multiplier doubles 1, 2, 4, 8 and never goes past 8.
-			if (contPerfects >= perfectsToCombo && contCombo < 8)
+			if (contPerfects >= perfectsToCombo && contCombo < (int)Combo.x8)
 			{
 				contPerfects = 0;
 				contCombo *= 2;
