@@ -65,9 +65,9 @@ public class ScoreController : MonoBehaviour
 
 	public void AddScore(Puntuaciones value, int animType)
 	{
-		float k = CheckCombos(value) * _hardModeEXP * _turboModeEXP;
+		float points = CheckCombos(value) * _hardModeEXP * _turboModeEXP;
 		// Points are truncated; e.g. 10 x 1.5 x 1.5 = 22.5 becomes 22.
-		int intScores = (int)k;
+		int intScores = (int)points;
 
 		initScore = score;
 
