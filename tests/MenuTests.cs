@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The jobs of the SimpleMenu scene (issue 5), one test an item, then the rules they rest on.
+/// The jobs of the SimpleMenu scene, one test an item, then the rules they rest on.
 /// </summary>
 public class MenuTests : World
 {
